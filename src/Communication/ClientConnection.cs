@@ -1,0 +1,49 @@
+using System;
+using System.Collections;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Runtime.Serialization.Formatters;
+using System.Security.Principal;
+
+namespace Telvonex.RadarTracker.Communication
+{
+    public class ClientConnection
+    {
+        public RemoteClientObject Connect(string theServerId)
+        {
+            string theNameExceptionId = Guid.NewGuid().ToString();
+            var binaryServerFormatterSinkProvider = new BinaryServerFormatterSinkProvider();
+            binaryServerFormatterSinkProvider.TypeFilterLevel = TypeFilterLevel.Full;
+            IDictionary props = new Hashtable();
+            props["name"] = theNameExceptionId;
+            props["portName"] = theNameExceptionId;
+            props["authorizedGroup"] = GetAuthorizedGroupName();
+            IpcChannel ipcChannel = new IpcChannel(props, null, binaryServerFormatterSinkProvider);
+            ChannelServices.RegisterChannel(ipcChannel, true);
+
+            var remoteClientObject = (RemoteClientObject)Activator.GetObject(typeof(RemoteClientObject), "ipc://" + theServerId + "/ClientListener");
+            return remoteClientObject;
+        }
+
+        public void CreateReceiver(string theServerId)
+        {
+            var binaryServerFormatterSinkProvider = new BinaryServerFormatterSinkProvider();
+            binaryServerFormatterSinkProvider.TypeFilterLevel = TypeFilterLevel.Full;
+            IDictionary props = new Hashtable();
+            props["name"] = theServerId;
+            props["portName"] = theServerId;
+            props["authorizedGroup"] = GetAuthorizedGroupName();
+            IpcChannel ipcChannel = new IpcChannel(props, null, binaryServerFormatterSinkProvider);
+            ChannelServices.RegisterChannel(ipcChannel, true);
+            RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteClientObject), "ClientListener", WellKnownObjectMode.Singleton);
+        }
+
+        private string GetAuthorizedGroupName()
+        {
+            var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+            var worlNTAccount = sid.Translate(typeof(NTAccount)) as NTAccount;
+            return worlNTAccount.Value;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Telvonex.RadarTracker.Metadata.Ptz
+{
+    public class PTZStream
+    {
+        public PTZStatus PTZStatus { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Telvonex.RadarTracker.Network;
+
+namespace Telvonex.RadarTracker.Radar.Analytics
+{
+    public interface IRadarAnalyticsService
+    {
+        GetConfigurationResponse GetConfiguration(Device device);
+    }
+}

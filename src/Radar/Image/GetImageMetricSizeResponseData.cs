@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Telvonex.RadarTracker.Radar.Image
+{
+    public class GetImageMetricSizeResponseData
+    {
+        [JsonProperty("value")]
+        public double Value { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Telvonex.RadarTracker.Tracking
+{
+    [Serializable]
+    public enum TrackerUnitType
+    {
+        Unknown,
+        Radar,
+        Camera
+    }
+}
