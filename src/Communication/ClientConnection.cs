@@ -20,7 +20,8 @@ namespace Telvonex.RadarTracker.Communication
             props["portName"] = theNameExceptionId;
             props["authorizedGroup"] = GetAuthorizedGroupName();
             IpcChannel ipcChannel = new IpcChannel(props, null, binaryServerFormatterSinkProvider);
-            ChannelServices.RegisterChannel(ipcChannel, true);
+            // Mono's IpcChannel is not an ISecurableChannel: ask for security on .NET Framework only.
+            ChannelServices.RegisterChannel(ipcChannel, Type.GetType("Mono.Runtime") == null);
 
             var remoteClientObject = (RemoteClientObject)Activator.GetObject(typeof(RemoteClientObject), "ipc://" + theServerId + "/ClientListener");
             return remoteClientObject;
@@ -35,7 +36,8 @@ namespace Telvonex.RadarTracker.Communication
             props["portName"] = theServerId;
             props["authorizedGroup"] = GetAuthorizedGroupName();
             IpcChannel ipcChannel = new IpcChannel(props, null, binaryServerFormatterSinkProvider);
-            ChannelServices.RegisterChannel(ipcChannel, true);
+            // Mono's IpcChannel is not an ISecurableChannel: ask for security on .NET Framework only.
+            ChannelServices.RegisterChannel(ipcChannel, Type.GetType("Mono.Runtime") == null);
             RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteClientObject), "ClientListener", WellKnownObjectMode.Singleton);
         }
 

@@ -5,7 +5,6 @@ using Telvonex.RadarTracker.Metadata;
 using Telvonex.RadarTracker.Tracking;
 using Telvonex.RadarTracker.Ptz;
 using Telvonex.RadarTracker.Metadata.Analytics;
-using Telvonex.RadarTracker.History;
 
 namespace Telvonex.RadarTracker.ObjectAnalysis
 {

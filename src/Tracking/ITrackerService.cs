@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Telvonex.Shared.Map.Domain;
 
 namespace Telvonex.RadarTracker.Tracking
 {

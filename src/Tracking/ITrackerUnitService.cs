@@ -1,6 +1,5 @@
 using System;
 using Telvonex.RadarTracker.Video;
-using Telvonex.Shared.Map.Domain;
 
 namespace Telvonex.RadarTracker.Tracking
 {

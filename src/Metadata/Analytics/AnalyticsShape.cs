@@ -15,4 +15,16 @@ namespace Telvonex.RadarTracker.Metadata.Analytics
         [XmlElement("Point")]
         public List<AnalyticsPoint> PointList { get; set; }
     }
+
+    public class AnalyticsPoint
+    {
+        [XmlAttribute(AttributeName = "x")]
+        public double X { get; set; }
+        [XmlAttribute(AttributeName = "y")]
+        public double Y { get; set; }
+    }
+
+    public class CenterOfGravity : AnalyticsPoint
+    {
+    }
 }

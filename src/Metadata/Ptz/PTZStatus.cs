@@ -1,5 +1,16 @@
+using System;
+
 namespace Telvonex.RadarTracker.Metadata.Ptz
 {
+    public class PTZStatus
+    {
+        public Position Position { get; set; }
+
+        public PTZMoveStatus MoveStatus { get; set; }
+
+        public DateTime UtcTime { get; set; }
+    }
+
     public class UtcTime
     {
     }

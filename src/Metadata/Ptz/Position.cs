@@ -12,4 +12,18 @@ namespace Telvonex.RadarTracker.Metadata.Ptz
 
         #endregion Properties
     }
+
+    public class Vector2D
+    {
+        [XmlAttribute(AttributeName = "x")]
+        public double X { get; set; }
+        [XmlAttribute(AttributeName = "y")]
+        public double Y { get; set; }
+    }
+
+    public class Vector1D
+    {
+        [XmlAttribute(AttributeName = "x")]
+        public double X { get; set; }
+    }
 }

@@ -1,0 +1,6 @@
+namespace Telvonex.RadarTracker.Configuration
+{
+    public class ControlGroup
+    {
+    }
+}

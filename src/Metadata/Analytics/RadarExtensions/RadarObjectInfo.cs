@@ -1,0 +1,7 @@
+namespace Telvonex.RadarTracker.Metadata.Analytics.RadarExtensions
+{
+    public class RadarObjectInfo
+    {
+        public PolarCoordinate PolarCoordinate { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Telvonex.RadarTracker.Radar.Analytics
+{
+    public class GetConfigurationResponse
+    {
+    }
+}

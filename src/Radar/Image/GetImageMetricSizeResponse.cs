@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Telvonex.RadarTracker.Radar.Image
+{
+    public class GetImageMetricSizeResponse : BaseResponse
+    {
+        [JsonProperty("data")]
+        public GetImageMetricSizeResponseData Data { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Telvonex.RadarTracker.Service
+{
+    [Serializable]
+    public class DeviceState
+    {
+    }
+}

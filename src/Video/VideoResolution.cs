@@ -1,0 +1,6 @@
+namespace Telvonex.RadarTracker.Video
+{
+    public class VideoResolution
+    {
+    }
+}
