@@ -14,7 +14,7 @@ namespace Telvonex.RadarTracker.Communication
         {
             string theNameExceptionId = Guid.NewGuid().ToString();
             var binaryServerFormatterSinkProvider = new BinaryServerFormatterSinkProvider();
-            binaryServerFormatterSinkProvider.TypeFilterLevel = TypeFilterLevel.Full;
+            binaryServerFormatterSinkProvider.TypeFilterLevel = TypeFilterLevel.Low;
             IDictionary props = new Hashtable();
             props["name"] = theNameExceptionId;
             props["portName"] = theNameExceptionId;
@@ -30,7 +30,7 @@ namespace Telvonex.RadarTracker.Communication
         public void CreateReceiver(string theServerId)
         {
             var binaryServerFormatterSinkProvider = new BinaryServerFormatterSinkProvider();
-            binaryServerFormatterSinkProvider.TypeFilterLevel = TypeFilterLevel.Full;
+            binaryServerFormatterSinkProvider.TypeFilterLevel = TypeFilterLevel.Low;
             IDictionary props = new Hashtable();
             props["name"] = theServerId;
             props["portName"] = theServerId;

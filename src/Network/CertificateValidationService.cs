@@ -20,7 +20,7 @@ namespace Telvonex.RadarTracker.Network
         private bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain,
         SslPolicyErrors sslPolicyErrors)
         {
-            return true;
+            return sslPolicyErrors == SslPolicyErrors.None;
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Threading.Tasks;
 using Telvonex.RadarTracker.Network;
 using Telvonex.RadarTracker.Radar.Image;
@@ -101,6 +104,29 @@ namespace Telvonex.RadarTracker.Tests
 
             Assert.Throws<RedirectionException>(() => new DeviceService().CallGetMethod(new Device { Address = address }, "/"));
             listener.Close();
+        }
+
+        [Fact]
+        public void SelfSignedCertificateOverHttpsThrowsConnectionException()
+        {
+            var certificate = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.pfx"), "");
+            var tcpListener = new TcpListener(IPAddress.Loopback, 0);
+            tcpListener.Start();
+            var address = "127.0.0.1:" + ((IPEndPoint)tcpListener.LocalEndpoint).Port;
+            Task.Run(() =>
+            {
+                using (var client = tcpListener.AcceptTcpClient())
+                using (var sslStream = new SslStream(client.GetStream()))
+                {
+                    sslStream.AuthenticateAsServer(certificate);
+                    sslStream.Read(new byte[4096], 0, 4096);
+                    var answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\n{}");
+                    sslStream.Write(answer, 0, answer.Length);
+                }
+            });
+
+            Assert.Throws<ConnectionException>(() => new DeviceService().CallGetMethod(new Device { Address = address, SecurityFlags = SecurityFlags.forceHttps }, "/"));
+            tcpListener.Stop();
         }
     }
 }
