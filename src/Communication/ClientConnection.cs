@@ -12,12 +12,12 @@ namespace Telvonex.RadarTracker.Communication
     {
         public RemoteClientObject Connect(string theServerId)
         {
-            string theNameExceptionId = Guid.NewGuid().ToString();
+            string theChannelName = Guid.NewGuid().ToString();
             var binaryServerFormatterSinkProvider = new BinaryServerFormatterSinkProvider();
             binaryServerFormatterSinkProvider.TypeFilterLevel = TypeFilterLevel.Low;
             IDictionary props = new Hashtable();
-            props["name"] = theNameExceptionId;
-            props["portName"] = theNameExceptionId;
+            props["name"] = theChannelName;
+            props["portName"] = theChannelName;
             props["authorizedGroup"] = GetAuthorizedGroupName();
             IpcChannel ipcChannel = new IpcChannel(props, null, binaryServerFormatterSinkProvider);
             // Mono's IpcChannel is not an ISecurableChannel: ask for security on .NET Framework only.
@@ -44,8 +44,8 @@ namespace Telvonex.RadarTracker.Communication
         private string GetAuthorizedGroupName()
         {
             var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-            var worlNTAccount = sid.Translate(typeof(NTAccount)) as NTAccount;
-            return worlNTAccount.Value;
+            var worldNTAccount = sid.Translate(typeof(NTAccount)) as NTAccount;
+            return worldNTAccount.Value;
         }
     }
 }

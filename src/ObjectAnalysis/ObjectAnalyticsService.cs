@@ -91,20 +91,20 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
             }
             List<ObjectTrackingData> trackedObjects = new List<ObjectTrackingData>();
             List<ObjectTrackingData> objectTrackingDatas = new List<ObjectTrackingData>();
-            List<ObjectTrackingData> objectsAllreadyTracked = new List<ObjectTrackingData>();
-            List<ObjectTrackingData> trackedByThisCameraObjects = new List<ObjectTrackingData>();
-            this.CalculateAngelsAndDistance(analyticsObjects, allreadyTrackedObjectsList, camera, settings, map, objectTrackingDatas, trackedByThisCameraObjects, objectsAllreadyTracked);
+            List<ObjectTrackingData> objectsTrackedByThisCamera = new List<ObjectTrackingData>();
+            List<ObjectTrackingData> objectsTrackedByOtherCameras = new List<ObjectTrackingData>();
+            this.CalculateAnglesAndDistance(analyticsObjects, allreadyTrackedObjectsList, camera, settings, map, objectTrackingDatas, objectsTrackedByOtherCameras, objectsTrackedByThisCamera);
 
             camera.TrackingObjectsIdList.Clear();
 
             double range;
-            ObjectTrackingData targetObject = FindClosestObject(ptzState.Pan, objectsAllreadyTracked, true, out range);
+            ObjectTrackingData targetObject = FindClosestObject(ptzState.Pan, objectsTrackedByThisCamera, true, out range);
             if (targetObject == null)
             {
                 targetObject = FindClosestObject(ptzState.Pan, objectTrackingDatas, true, out range);
                 if (targetObject == null)
                 {
-                    targetObject = FindClosestObject(ptzState.Pan, trackedByThisCameraObjects, true, out range);
+                    targetObject = FindClosestObject(ptzState.Pan, objectsTrackedByOtherCameras, true, out range);
                 }
             }
 
@@ -117,11 +117,11 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
              * Try to add a new object to the list that the camera should track until FoV 
              */
 
-            AddObjects(range, objectsAllreadyTracked, trackedObjects, settings, maxFieldAngle);
+            AddObjects(range, objectsTrackedByThisCamera, trackedObjects, settings, maxFieldAngle);
 
             AddObjects(range, objectTrackingDatas, trackedObjects, settings, maxFieldAngle);
 
-            AddObjects(range, trackedByThisCameraObjects, trackedObjects, settings, maxFieldAngle);
+            AddObjects(range, objectsTrackedByOtherCameras, trackedObjects, settings, maxFieldAngle);
 
             foreach (ObjectTrackingData o in trackedObjects)
             {
@@ -140,7 +140,7 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
             return camera.TrackingObjectsIdList;
         }
 
-        private void AddObjects(double closestSpawnAngle, List<ObjectTrackingData> objects, List<ObjectTrackingData> newTackedObjects, TrackingParameters settings, double maxFieldAngle)
+        private void AddObjects(double closestSpawnAngle, List<ObjectTrackingData> objects, List<ObjectTrackingData> newTrackedObjects, TrackingParameters settings, double maxFieldAngle)
         {
             double range;
             double fov;
@@ -150,26 +150,26 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
                 obj = FindClosestObject(closestSpawnAngle, objects, true, out range);
                 if (obj == null)
                     return;
-                newTackedObjects.Add(obj);
-                fov = CalculateFieldOfView(newTackedObjects, settings, out double cameraPanAngle, out double cameraTiltAngle);
+                newTrackedObjects.Add(obj);
+                fov = CalculateFieldOfView(newTrackedObjects, settings, out double cameraPanAngle, out double cameraTiltAngle);
             } while (fov <= maxFieldAngle);
 
             //remove the latest added object since it breaks the max Fov value.
-            newTackedObjects.Remove(newTackedObjects.Last());
+            newTrackedObjects.Remove(newTrackedObjects.Last());
         }
 
-        private double CalculateFieldOfView(List<ObjectTrackingData> tackedObjects, TrackingParameters settings,
+        private double CalculateFieldOfView(List<ObjectTrackingData> trackedObjects, TrackingParameters settings,
             out double cameraPanAngle, out double cameraTiltAngle)
         {
             double panSpread;
-            cameraPanAngle = CalculatePanAndSpread(tackedObjects, out panSpread);
-            double minDistance = CalculateClosestDistanceMeters(tackedObjects);
+            cameraPanAngle = CalculatePanAndSpread(trackedObjects, out panSpread);
+            double minDistance = CalculateClosestDistanceMeters(trackedObjects);
 
             double panFov = (90 - RadianToDegree(Math.Atan2(minDistance, settings.ViewSizeMarginMeters)));
             double minPanFov = 90 - RadianToDegree(Math.Atan2(minDistance, settings.MinViewSizeMeters));
 
             double tiltSpread;
-            cameraTiltAngle = CalculateTiltAndSpread(tackedObjects, out tiltSpread);
+            cameraTiltAngle = CalculateTiltAndSpread(trackedObjects, out tiltSpread);
             double fovLimited = Math.Max(minPanFov, Math.Max(panSpread, tiltSpread) + 2 * panFov);
             return fovLimited;
         }
@@ -186,7 +186,7 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
         /// <param name="objects">Non checked objects</param>
         /// <param name="objectsAllreadyTracked">Objects being tracked by others cameras</param>
         /// <param name="trackedByThisCameraObjects">Objects being tracked by this camera</param>
-        private bool CalculateAngelsAndDistance(IList<AnalyticsObject> analyticsObjects, List<int> allreadyTrackedObjects, PtzCamera camera,
+        private bool CalculateAnglesAndDistance(IList<AnalyticsObject> analyticsObjects, List<int> allreadyTrackedObjects, PtzCamera camera,
             TrackingParameters settings, Map map, List<ObjectTrackingData> objects, List<ObjectTrackingData> objectsAllreadyTracked, List<ObjectTrackingData> trackedByThisCameraObjects)
         {
             bool foundSpawnObject = false;
@@ -236,18 +236,18 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
             return (double)(angle * (180.0 / Math.PI));
         }
 
-        private ObjectTrackingData FindClosestObject(double currentPtzPanAngle, List<ObjectTrackingData> objectAngels, bool includeGhost, out double closestAngle)
+        private ObjectTrackingData FindClosestObject(double currentPtzPanAngle, List<ObjectTrackingData> objectAngles, bool includeGhost, out double closestAngle)
         {
-            ObjectTrackingData trackingDatas = null;
+            ObjectTrackingData closestObject = null;
             List<double> differences = new List<double>();
             double min = closestAngle = 361;
             double diff;
-            var list = objectAngels.Where(item => !item.IsChecked);
+            var list = objectAngles.Where(item => !item.IsChecked);
             foreach (var objectTrackingData in list)
             {
                 if (objectTrackingData.SpawnObject)
                 {
-                    trackingDatas = objectTrackingData;
+                    closestObject = objectTrackingData;
                     closestAngle = objectTrackingData.PanAngle;
                     break;
                 }
@@ -257,23 +257,23 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
                     if (Math.Abs(diff) < min)
                     {
                         min = Math.Abs(diff);
-                        trackingDatas = objectTrackingData;
+                        closestObject = objectTrackingData;
                         closestAngle = objectTrackingData.PanAngle;
                     }
                 }
             }
-            if (trackingDatas != null)
+            if (closestObject != null)
             {
-                trackingDatas.IsChecked = true;
+                closestObject.IsChecked = true;
             }
 
-            return trackingDatas;
+            return closestObject;
         }
 
-        private double CalculatePanAndSpread(List<ObjectTrackingData> tackedObjects, out double panSpread)
+        private double CalculatePanAndSpread(List<ObjectTrackingData> trackedObjects, out double panSpread)
         {
             List<double> p = new List<double>();
-            foreach (ObjectTrackingData objectTrackingData in tackedObjects)
+            foreach (ObjectTrackingData objectTrackingData in trackedObjects)
             {
                 p.Add(objectTrackingData.PanAngle);
             }
@@ -298,10 +298,10 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
         }
 
 
-        private double CalculateTiltAndSpread(List<ObjectTrackingData> tackedObjects, out double tiltSpread)
+        private double CalculateTiltAndSpread(List<ObjectTrackingData> trackedObjects, out double tiltSpread)
         {
             IList<double> p = new List<double>();
-            foreach (ObjectTrackingData objectTrackingData in tackedObjects)
+            foreach (ObjectTrackingData objectTrackingData in trackedObjects)
             {
                 p.Add(objectTrackingData.TiltAngle);
             }
@@ -310,10 +310,10 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
         }
 
 
-        private double CalculateClosestDistanceMeters(List<ObjectTrackingData> tackedObjects)
+        private double CalculateClosestDistanceMeters(List<ObjectTrackingData> trackedObjects)
         {
             double closestDistanceMeters = double.MaxValue;
-            foreach (ObjectTrackingData objectTrackingData in tackedObjects)
+            foreach (ObjectTrackingData objectTrackingData in trackedObjects)
             {
                 if (objectTrackingData.DistanceMeters < closestDistanceMeters)
                 {
@@ -341,9 +341,9 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
         {
             if (excludeAreaPolygonList != null)
             {
-                foreach (var temp in excludeAreaPolygonList.PolygonList)
+                foreach (var polygon in excludeAreaPolygonList.PolygonList)
                 {
-                    if (IsPointInPolygon(temp, frameObject))
+                    if (IsPointInPolygon(polygon, frameObject))
                     {
                         return true;
                     }
