@@ -102,7 +102,7 @@ namespace Telvonex.RadarTracker.Mockup
                     }
                 }
             };
-            lastFrameTime = frame.VideoAnalytics.Frame.UtcTime; ;
+            lastFrameTime = frame.VideoAnalytics.Frame.UtcTime;
 
             // Serialze frame
             using (var ms = new MemoryStream())
@@ -111,9 +111,7 @@ namespace Telvonex.RadarTracker.Mockup
                 ms.Position = 0;
                 using (var sr = new StreamReader(ms))
                 {
-                    string text = sr.ReadToEnd();
-
-                    return text;
+                    return sr.ReadToEnd();
                 }
             }
         }

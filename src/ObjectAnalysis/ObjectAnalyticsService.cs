@@ -233,13 +233,12 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
 
         private double RadianToDegree(double angle)
         {
-            return (double)(angle * (180.0 / Math.PI));
+            return angle * (180.0 / Math.PI);
         }
 
         private ObjectTrackingData FindClosestObject(double currentPtzPanAngle, List<ObjectTrackingData> objectAngles, bool includeGhost, out double closestAngle)
         {
             ObjectTrackingData closestObject = null;
-            List<double> differences = new List<double>();
             double min = closestAngle = 361;
             double diff;
             var list = objectAngles.Where(item => !item.IsChecked);
@@ -280,8 +279,7 @@ namespace Telvonex.RadarTracker.ObjectAnalysis
             IList<double> p360 = new List<double>();
             foreach (double item in p)
             {
-                var temp = item;
-                p360.Add(temp < 0 ? temp + 360 : temp);
+                p360.Add(item < 0 ? item + 360 : item);
             }
 
             //MAY BE NOT THE BEST SOLUTION SINCE WE ARE WORKING WITH FLOAT POINTS

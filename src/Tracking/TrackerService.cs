@@ -145,9 +145,8 @@ namespace Telvonex.RadarTracker.Tracking
         private double CalculatePanAndSpread(IList<double> angles, out double panSpread)
         {
             IList<double> mappedToPositiveDegreesList = new List<double>();
-            foreach (var a in angles)
+            foreach (var angle in angles)
             {
-                var angle = (double)a;
                 mappedToPositiveDegreesList.Add(angle < 0 ? angle + 360 : angle);
             }
 
