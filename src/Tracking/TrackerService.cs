@@ -82,7 +82,7 @@ namespace Telvonex.RadarTracker.Tracking
             // The closest point must be calculated since the dominant angle of the FOV depend on the distance to the point
             // I.e. for closest points the dominant angle will be the spread and for the furthest point the dominant angle
             // will be squint - for closest points it has to be visible on the same position as the furthest point.
-            Double minDistanceMeters = Double.MaxValue;
+            Double minDistancePixels = Double.MaxValue;
             foreach (MapPoint point in points)
             {
                 // Tilt and pan candidates for spread and squint
@@ -90,20 +90,20 @@ namespace Telvonex.RadarTracker.Tracking
                 tiltAngleCandidatesInDegrees.Add(CalculateTilt(map, trackerUnit, point, settings.ObjectHeightMeters / 2));
 
                 // Closest point
-                double distanceMeters = CalculateDistance(trackerUnit.Location, point);
-                if (distanceMeters < minDistanceMeters)
+                double distancePixels = CalculateDistance(trackerUnit.Location, point);
+                if (distancePixels < minDistancePixels)
                 {
-                    minDistanceMeters = distanceMeters;
+                    minDistancePixels = distancePixels;
                 }
             }
 
-            // Tilt and pan offsets
-            double panOffset = settings.MinViewSizeMeters / map.Scale;
-            double zoomTiltOffset = settings.ViewSizeMarginMeters / map.Scale;
+            // Minimum view size and view margin in pixels
+            double minViewSizePixels = settings.MinViewSizeMeters / map.Scale;
+            double viewSizeMarginPixels = settings.ViewSizeMarginMeters / map.Scale;
 
             // The angle
-            double zoomFieldAngleDegree = 90 - RadianToDegree(Math.Atan2(minDistanceMeters, panOffset));
-            double minViewFieldAngleDegree = 90 - RadianToDegree(Math.Atan2(minDistanceMeters, zoomTiltOffset));
+            double minViewFieldAngleDegree = 90 - RadianToDegree(Math.Atan2(minDistancePixels, minViewSizePixels));
+            double marginFieldAngleDegree = 90 - RadianToDegree(Math.Atan2(minDistancePixels, viewSizeMarginPixels));
 
             // Calculate angle and spread
             Double panSpread;
@@ -116,7 +116,7 @@ namespace Telvonex.RadarTracker.Tracking
             tilt = tilt + squint;
 
             // Minimum FOV must contain pan spread, tilt spread and the minimum view area
-            fov = Math.Max(zoomFieldAngleDegree, Math.Max(panSpread, tiltSpread) + 2 * minViewFieldAngleDegree);
+            fov = Math.Max(minViewFieldAngleDegree, Math.Max(panSpread, tiltSpread) + 2 * marginFieldAngleDegree);
         }
 
         /// <summary>
